@@ -20,13 +20,15 @@ public class Invoke : MonoBehaviour
     /// </summary>
     public static float TIME_GAME = 80.0f;
     /// <summary>
-    /// Static, so the false set by finish outlives this scene; nothing here sets it back to true.
+    /// Static, so the false set by finish outlives this scene. Start sets it back to true so a
+    /// reloaded level plays again.
     /// </summary>
     public static bool lastHorde = true;
 
     // Start is called before the first frame update
     void Start()
     {
+        lastHorde = true;
         StartCoroutine(finish());
         // Both timers run from Start: enemyShoot appears at 30 s and the horde ends at 80 s.
         StartCoroutine(spawnEnemy());

@@ -12,7 +12,6 @@ public class JobTests
 {
     public JobTests()
     {
-        Invoke.lastHorde = true;
         Invoke.TIME_ENEMY = 30;
         Invoke.TIME_GAME = 80;
         Scenes.Start();
@@ -209,6 +208,12 @@ public class JobTests
         Assert.False(Find("Enemies").activeSelf);
         Assert.True(Find("BlackHole").activeSelf);
         Assert.Null(Find("Asteroid(Clone)"));
+
+        // Loading the level again starts it over.
+        SceneManager.LoadScene("Level");
+        Scenes.Run("-", 0.02f);
+        Assert.True(Find("Asteroids").activeSelf);
+        Assert.False(Find("BlackHole").activeSelf);
     }
 
     [Fact]
