@@ -6,11 +6,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, through the example's scenes and the stand-in's frames.
+/// The game's behaviours, through the example's scenes and the stand-in's frames.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Invoke.TIME_ENEMY = 30;
         Invoke.TIME_GAME = 80;
